@@ -12,7 +12,7 @@ public static class Program
    static PlayerController player;
    static Text scoreText, waveText;
    static RectTransform bar;
-   static object[] settings = typeof(Settings).GetFields().Select(f => f.GetValue(null)).ToArray();
+   static Dictionary<FieldInfo, object> settings = typeof(Settings).GetFields().ToDictionary(f => f, f => f.GetValue(null));
 
    public static void Main()
    {
@@ -24,8 +24,8 @@ public static class Program
    public static void Build(string deck = "Pistol1 SMG1 Bomb3 Poison2 Pistol2 SMG2 Bomb1 Poison3 Pistol3 SMG3 Bomb2 Poison1")
    {
       Engine.Reset();
-      for(int i = 0; i < settings.Length; i++)
-         typeof(Settings).GetFields()[i].SetValue(null, settings[i]);
+      foreach((FieldInfo field, object value) in settings)
+         field.SetValue(null, value);
       Camera.main = new GameObject().AddComponent<Camera>();
 
       GameObject p = new GameObject { tag = "Player" };

@@ -50,8 +50,9 @@ public static class Input
 
    public static void Set(IEnumerable<KeyCode> keys, bool mouseButton)
    {
-      pressed = keys.Except(held).ToArray();
-      held = keys.ToArray();
+      KeyCode[] now = keys.ToArray();
+      pressed = now.Except(held).ToArray();
+      held = now;
       buttonPressed = mouseButton && !button;
       button = mouseButton;
    }
