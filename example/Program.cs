@@ -69,7 +69,7 @@ public static class Program
       string[] words = line.Split(' ');
       foreach(string[] xy in words.Select(w => w.Split(',')).Where(xy => xy.Length == 2))
          if(float.TryParse(xy[0], out float x) && float.TryParse(xy[1], out float y))
-            Input.mousePosition = new Vector3(x, y);
+            Input.mouse = new Vector3(x, y);
       Input.Set(words.Where(Enum.GetNames<KeyCode>().Contains).Select(Enum.Parse<KeyCode>), words.Contains("click"));
       Engine.Frame(0.1f);
 

@@ -36,7 +36,7 @@ public class PlayerController : MonoBehaviour
          return;
       }
 
-      Cursor.lockState = CursorLockMode.Locked;
+      Cursor.lockState = CursorLockMode.Confined;
       Cursor.visible = false;
 
       // Update Crosshair position.

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: only what src/ and example/ call; no rendering, audio or hierarchy.
+// A plain stand-in for the Unity engine: only what src/ and example/ call.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -8,7 +8,7 @@ namespace UnityEngine;
 
 public class SerializeField : System.Attribute { }
 public enum KeyCode { W, A, S, D, Escape, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5 }
-public enum CursorLockMode { None, Locked }
+public enum CursorLockMode { None, Locked, Confined }
 public enum Space { World }
 public struct Rect { public float height; }
 public static class Time { public static float deltaTime; }
@@ -46,7 +46,8 @@ public static class Input
 {
    static KeyCode[] held = { }, pressed = held;
    static bool button, buttonPressed;
-   public static Vector3 mousePosition;
+   public static Vector3 mouse;
+   public static Vector3 mousePosition => Cursor.lockState == CursorLockMode.Locked ? default : mouse;
 
    public static void Set(IEnumerable<KeyCode> keys, bool mouseButton)
    {
@@ -141,7 +142,6 @@ public class AudioSource : Component
    public void Play() => played = true;
 }
 
-//  The host runs a frame as Unity would.
 public static class Engine
 {
    public static List<GameObject> Scene = new();
