@@ -9,7 +9,7 @@ public class WaveUpdater : MonoBehaviour
 
    private void Update()
    {
-      float percent = (float)Settings.EnemiesThisWave / (float)Settings.EnemiesPerWave;
+      float percent = (float)Settings.EnemiesThisWave / Settings.EnemiesPerWave;
       waveText.text = string.Format("Wave: {0}", Settings.Wave);
 
       RectTransform rt = pgBar.GetComponent<RectTransform>();
