@@ -8,14 +8,12 @@ public class PoisonFire : MonoBehaviour
    {
       if(collision.gameObject.tag == "Enemy")
       {
-         Enemy enemy = collision.GetComponent<Enemy>();
-         enemy.Damage(Level);
+         collision.GetComponent<Enemy>().Damage(Level);
       }
 
       if(collision.gameObject.tag == "Player")
       {
-         PlayerController pc = PlayerController.Instance;
-         pc.Damage(Level);
+         PlayerController.Instance.Damage(Level);
       }
    }
 }
